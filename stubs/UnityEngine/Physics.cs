@@ -12,6 +12,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
+		internal float lastBottom = float.MinValue;
 
 		public void MovePosition (Vector3 position)
 		{
@@ -89,7 +90,9 @@ namespace UnityEngine
 				if (body.isKinematic || box == null)
 					continue;
 				Transform t = body.transform;
-				float bottom = box.min.y;
+				// A body that stood above a box at the last step or now comes down on it, even when
+				// moved into it since.
+				float bottom = Math.Max (box.min.y, body.lastBottom);
 				body.velocity += gravity * dt;
 				t.position += body.velocity * dt;
 				bool grounded = false;
@@ -100,6 +103,7 @@ namespace UnityEngine
 						grounded = true;
 					}
 				}
+				body.lastBottom = box.min.y;
 				if (grounded)
 					body.angularVelocity = Vector3.zero;
 				else if (body.angularVelocity.magnitude > 0)
