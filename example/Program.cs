@@ -29,10 +29,7 @@ public static class Program
 		Play (1);
 		Print ("jump gesture");
 		Play (2);
-		Touch swipe = At (player.south, TouchPhase.Moved);
-		swipe.position += new Vector2 (-20, 0);
-		swipe.deltaPosition = new Vector2 (-20, 0);
-		Play (1, At (player.north), swipe);
+		Play (1, At (player.north), Swipe (player.south, -20));
 		Play (1);
 		Print ("kick flip");
 		Play (30);
@@ -157,6 +154,15 @@ public static class Program
 		return new Touch { position = Camera.main.WorldToScreenPoint (point.position), phase = phase };
 	}
 
+	/// <summary>A finger over a point of the world that has moved dx pixels across the screen.</summary>
+	public static Touch Swipe (Transform point, float dx)
+	{
+		Touch touch = At (point, TouchPhase.Moved);
+		touch.position += new Vector2 (dx, 0);
+		touch.deltaPosition = new Vector2 (dx, 0);
+		return touch;
+	}
+
 	/// <summary>Holds the same fingers on the screen for a number of frames.</summary>
 	public static void Play (int frames, params Touch[] touches)
 	{
@@ -172,14 +178,25 @@ public static class Program
 		Console.WriteLine ("== {0} at {1:0.00} s", step, Time.timeSinceLevelLoad);
 		Console.WriteLine ("   board: {0} at {1}, score {2}", player.currentState, player.transform.position, player.score);
 		Console.WriteLine ("   screen: {0}", string.Join (" | ", GUI.drawn.Select (d => d.Value is string ? "\"" + ((string)d.Value).Replace ("\n", "/") + "\"" : "overlay alpha " + ((Texture2D)d.Value).GetPixel (0, 0).a.ToString ("0.00"))));
-		Console.WriteLine ("   sounds: {0}; looping: {1}", string.Join (", ", AudioSource.played),
-			string.Join (", ", Host.scene.SelectMany (o => o.components.OfType<AudioSource> ()).Where (a => a.loop && a.isPlaying).Select (a => a.clip.name)));
+		Console.WriteLine ("   sounds: {0}; looping: {1}", string.Join (", ", AudioSource.played), Looping ());
 		AudioSource.played.Clear ();
-		Transform[] spheres = Host.scene.Where (o => o.name == "Sphere(Clone)").Select (o => o.transform).ToArray ();
+		Transform[] spheres = Spheres ();
 		Console.WriteLine ("   world: explosions {0}, water offset {1:0.00}, spinning item yaw {2}, orbiting target at {3}, preview arc {4} .. {5} .. {6}",
 			Host.scene.Count (o => o.name == "Explosion(Clone)"), Find ("Water").GetComponent<Renderer> ().material.mainTextureOffset.x,
 			string.Join ("", GameObject.FindGameObjectsWithTag ("Item").Where (o => o.GetComponent<RotatorScript> () != null).Select (o => o.transform.eulerAngles.y.ToString ("0"))),
 			Find ("Target").transform.position, spheres [0].position, spheres [spheres.Length / 2].position, spheres [spheres.Length - 1].position);
+	}
+
+	/// <summary>The clips that sound on and on.</summary>
+	public static string Looping ()
+	{
+		return string.Join (", ", Host.scene.SelectMany (o => o.components.OfType<AudioSource> ()).Where (a => a.loop && a.isPlaying).Select (a => a.clip.name));
+	}
+
+	/// <summary>The spheres of the arc's preview.</summary>
+	public static Transform[] Spheres ()
+	{
+		return Host.scene.Where (o => o.name == "Sphere(Clone)").Select (o => o.transform).ToArray ();
 	}
 
 	static GameObject Find (string name)

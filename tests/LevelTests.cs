@@ -17,12 +17,12 @@ public class LevelTests
 		Assert.Equal (107, player.transform.position.x, 3);
 		Assert.Equal (10, player.score, 3);
 		Assert.Equal (new[] { "Truba" }, AudioSource.played);
-		Assert.True (Scene.Find<AudioSource> ().gameObject.components.OfType<AudioSource> ().Any (a => a.loop && a.isPlaying));
+		Assert.Equal ("Truba", Program.Looping ());
 
 		Program.Play (130);
 		Assert.Equal (PlayerState.stand, player.currentState);
 		Assert.False (player.rigidbody.isKinematic);
-		Assert.False (Scene.Find<AudioSource> ().gameObject.components.OfType<AudioSource> ().Any (a => a.isPlaying));
+		Assert.Empty (Program.Looping ());
 	}
 
 	[Fact]

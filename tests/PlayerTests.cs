@@ -58,13 +58,13 @@ public class PlayerTests
 	{
 		Player player = Program.BuildScene ();
 		Jump (player);
-		Program.Play (1, Program.At (player.north), Scene.Moved (Program.At (player.south), -20));
+		Program.Play (1, Program.At (player.north), Program.Swipe (player.south, -20));
 		Program.Play (1, Program.At (player.south));
 		Program.Play (10, Program.At (player.south));
 		Program.Play (1);
 		Assert.Equal (0, player.score);
 
-		Program.Play (1, Program.At (player.north), Scene.Moved (Program.At (player.south), -20));
+		Program.Play (1, Program.At (player.north), Program.Swipe (player.south, -20));
 		Program.Play (5);
 		Assert.Equal (50, player.score);
 		Assert.Contains ("Kick Flip! + 50", player.message);
@@ -77,7 +77,7 @@ public class PlayerTests
 	{
 		Player player = Program.BuildScene ();
 		Jump (player);
-		Program.Play (1, Scene.Moved (Program.At (player.north), 40), Scene.Moved (Program.At (player.south), -40));
+		Program.Play (1, Program.Swipe (player.north, 40), Program.Swipe (player.south, -40));
 		Program.Play (5);
 		Assert.Equal (100, player.score);
 		Assert.Contains ("Tail Weep! +100", player.message);

@@ -16,12 +16,4 @@ static class Scene
 	{
 		return GUI.drawn.Any (d => (d.Value as string) == text);
 	}
-
-	public static Touch Moved (Touch touch, float dx)
-	{
-		touch.position += new Vector2 (dx, 0);
-		touch.deltaPosition = new Vector2 (dx, 0);
-		touch.phase = TouchPhase.Moved;
-		return touch;
-	}
 }

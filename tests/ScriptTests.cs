@@ -80,7 +80,7 @@ public class ScriptTests
 		spline.ShowPreview ();
 		spline.target.position = new Vector3 (20, 0, 10);
 		Program.Play (1);
-		Transform[] spheres = Host.scene.Where (o => o.name == "Sphere(Clone)").Select (o => o.transform).ToArray ();
+		Transform[] spheres = Program.Spheres ();
 		Assert.Equal (40, spheres.Length);
 		Assert.Equal (new Vector3 (20, 0, 10), spline.curve.GetPoint (1));
 		Assert.Equal (spline.curve.GetPoint (0.5f), spheres [20].position);
