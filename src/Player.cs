@@ -238,7 +238,7 @@ public class Player : MonoBehaviour
                     tailWeepValue = 0;
                     
                 }
-                transform.RotateAroundLocal(transform.up, 3.1f * tailWeepValue * Time.deltaTime);
+                transform.RotateAroundLocal(Vector3.up, 3.1f * tailWeepValue * Time.deltaTime);
          
                 tailWeepTimer += Time.deltaTime;
             }
@@ -307,7 +307,7 @@ public class Player : MonoBehaviour
                     kickFlipingTimer = 0;
                     kickFlippingValue = 0;
                 }
-                transform.RotateAroundLocal(transform.right, 6.2f * kickFlippingValue * Time.deltaTime);
+                transform.RotateAroundLocal(Vector3.right, 6.2f * kickFlippingValue * Time.deltaTime);
 
                 kickFlipingTimer += Time.deltaTime;
             }
@@ -366,6 +366,10 @@ public class Player : MonoBehaviour
 						{
 							doubleTapTimerEnabled = true;
 						}
+					}
+					else if (doubleTapTimerEnabled)
+					{
+						doubleTapTimer += Time.deltaTime;
 					}
 				}	
 			}
@@ -451,6 +455,8 @@ public class Player : MonoBehaviour
 	        {
 		        if (isFirstTouch && isSecondTouch) 
 		        {
+			        if (!canJump)
+				        jumpFirstTouchTimer = 0;
 			        canJump = true;
 		        }
 				if (canJump) 
@@ -461,6 +467,7 @@ public class Player : MonoBehaviour
 				        {
 					        canJump = false;
 					        canJump2 = true;
+					        jumpSecondTouchTimer = 0;
 				        }
 		        		jumpFirstTouchTimer += Time.deltaTime;	
 					}
@@ -556,9 +563,8 @@ public class Player : MonoBehaviour
 
 		void  Jump (Vector3 dir, Vector3 position)
 		{
-				// dir goes through TransformDirection and then relative force, so the world
-				// direction is transformed twice.
-				rigidbody.AddRelativeForce (transform.TransformDirection (dir), ForceMode.Impulse);
+				// dir is in the board's own axes.
+				rigidbody.AddRelativeForce (dir, ForceMode.Impulse);
         if(isRotWhenJumpEnabled)
 				rigidbody.AddRelativeTorque (new Vector3 (0, 0, 45), ForceMode.Impulse);
 		}

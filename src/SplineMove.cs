@@ -91,16 +91,12 @@ public class SplineMove : MonoBehaviour {
 
         if (isPreviewEnabled)
         {
-            // Compared before targetLastPosition updates, so spheres reposition only on frames the
-            // target moved.
-            if (targetPos != targetLastPosition)
+            // Spheres follow the curve every frame the preview is shown, moved target or not.
+            for (int i = 0; i < spheres.Length; i++)
             {
-                for (int i = 0; i < spheres.Length; i++)
-                {
-                    // Maps index i to t = i / Length; with 40 spheres t runs 0 to 0.975 and never
-                    // reaches the end point.
-                    spheres[i].transform.position = curve.GetPoint(i * 0.1f / (spheres.Length / 10f));
-                }
+                // Maps index i to t = i / Length; with 40 spheres t runs 0 to 0.975 and never
+                // reaches the end point.
+                spheres[i].transform.position = curve.GetPoint(i * 0.1f / (spheres.Length / 10f));
             }
             if (target != null)
                 targetLastPosition = target.position;

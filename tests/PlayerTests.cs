@@ -51,12 +51,25 @@ public class PlayerTests
 		Assert.Equal (new[] { "Prizhok" }, AudioSource.played);
 		Assert.Equal (PlayerState.jumping, player.currentState);
 		Assert.True (player.transform.position.y > 0.5f);
+
+		for (int i = 0; i < 5; i++) {
+			Program.Play (30);
+			Jump (player);
+		}
+		Assert.Equal (6, AudioSource.played.Count);
+
+		Program.Play (30);
+		player.transform.eulerAngles = new Vector3 (30, player.transform.eulerAngles.y, 0);
+		Jump (player);
+		Assert.Equal (player.jumpSpeed * player.transform.up.z, player.rigidbody.velocity.z, 3);
 	}
 
 	[Fact]
 	public void ASwipeAtTheSouthEndInTheAirThenLiftingAllFingersIsAKickFlip ()
 	{
 		Player player = Program.BuildScene ();
+		player.transform.eulerAngles = new Vector3 (0, 90, 0);
+		Program.Play (1);
 		Jump (player);
 		Program.Play (1, Program.At (player.north), Program.Swipe (player.south, -20));
 		Program.Play (1, Program.At (player.south));
@@ -65,7 +78,9 @@ public class PlayerTests
 		Assert.Equal (0, player.score);
 
 		Program.Play (1, Program.At (player.north), Program.Swipe (player.south, -20));
+		Vector3 right = player.transform.right;
 		Program.Play (5);
+		Assert.True ((player.transform.right - right).magnitude < 0.001f);
 		Assert.Equal (50, player.score);
 		Assert.Contains ("Kick Flip! + 50", player.message);
 		Assert.Equal (new[] { "Prizhok", "bonus", "perevorot" }, AudioSource.played);
@@ -77,8 +92,11 @@ public class PlayerTests
 	{
 		Player player = Program.BuildScene ();
 		Jump (player);
+		player.transform.eulerAngles = new Vector3 (20, player.transform.eulerAngles.y, 0);
+		Vector3 up = player.transform.up;
 		Program.Play (1, Program.Swipe (player.north, 40), Program.Swipe (player.south, -40));
 		Program.Play (5);
+		Assert.True ((player.transform.up - up).magnitude < 0.001f);
 		Assert.Equal (100, player.score);
 		Assert.Contains ("Tail Weep! +100", player.message);
 		Assert.Equal (new[] { "Prizhok", "bonus", "Povorot" }, AudioSource.played);
@@ -92,6 +110,9 @@ public class PlayerTests
 		player.isStopEnable = true;
 		player.rigidbody.velocity = new Vector3 (5, 0, 0);
 		Program.Play (1, middle);
+		Program.Play (20);
+		Program.Play (1, middle);
+		Assert.Equal (5, player.rigidbody.velocity.x);
 		Program.Play (12, new Touch { position = middle.position, phase = TouchPhase.Stationary });
 		Program.Play (1);
 		Program.Play (1, middle);

@@ -78,10 +78,13 @@ public class ScriptTests
 		Assert.Equal (5.05f, spline.curve.b.y, 3);
 
 		spline.ShowPreview ();
-		spline.target.position = new Vector3 (20, 0, 10);
 		Program.Play (1);
 		Transform[] spheres = Program.Spheres ();
 		Assert.Equal (40, spheres.Length);
+		Assert.Equal (spline.curve.GetPoint (0.5f), spheres [20].position);
+
+		spline.target.position = new Vector3 (20, 0, 10);
+		Program.Play (1);
 		Assert.Equal (new Vector3 (20, 0, 10), spline.curve.GetPoint (1));
 		Assert.Equal (spline.curve.GetPoint (0.5f), spheres [20].position);
 
