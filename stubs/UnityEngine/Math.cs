@@ -81,7 +81,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles {
 			get {
 				Vector3 forward = this * new Vector3 (0, 0, 1);
-				Vector3 right = this * new Vector3 (1, 0, 0);
+				Vector3 right = this * Vector3.right;
 				Vector3 up = this * Vector3.up;
 				return new Vector3 (Degrees (Math.Asin (Math.Clamp (-forward.y, -1, 1))), Degrees (Math.Atan2 (forward.x, forward.z)), Degrees (Math.Atan2 (right.y, up.y)));
 			}

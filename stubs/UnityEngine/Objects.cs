@@ -124,7 +124,7 @@ namespace UnityEngine
 
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * new Vector3 (1, 0, 0); } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Transform root { get { return parent == null ? this : parent.root; } }
 
 		public Vector3 TransformDirection (Vector3 direction)
