@@ -22,18 +22,18 @@ public class Border : MonoBehaviour
         if (col.transform.root.tag == "Player")
         {
             
-            Player tmp = col.transform.root.GetComponent<Player>();
-            tmp.currentState = PlayerState.border;
-            tmp.BorderPosition = this.transform;
+            Player player = col.transform.root.GetComponent<Player>();
+            player.currentState = PlayerState.border;
+            player.BorderPosition = this.transform;
             // Velocity is cleared before going kinematic so the board carries no momentum when it
             // is released later.
-            if (!tmp.rigidbody.isKinematic)
+            if (!player.rigidbody.isKinematic)
             {
-                tmp.rigidbody.velocity = Vector3.zero;
-                tmp.rigidbody.isKinematic = true;
+                player.rigidbody.velocity = Vector3.zero;
+                player.rigidbody.isKinematic = true;
             }
 
-            tmp.message += "Rampage! \n";
+            player.message += "Rampage! \n";
         }
     }
 
@@ -46,8 +46,8 @@ public class Border : MonoBehaviour
         if (col.transform.root.tag == "Player")
         {
             
-            Player tmp = col.transform.root.GetComponent<Player>();
-            tmp.BorderPosition = null;
+            Player player = col.transform.root.GetComponent<Player>();
+            player.BorderPosition = null;
         }
     }
 }

@@ -20,8 +20,8 @@ public class Terminator : MonoBehaviour {
         if (col.transform.root.tag == "Player")
         {
 
-            Player tmp = col.transform.root.GetComponent<Player>();
-            tmp.BorderPosition = null;
+            Player player = col.transform.root.GetComponent<Player>();
+            player.BorderPosition = null;
         }
     }
 }
