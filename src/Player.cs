@@ -249,7 +249,7 @@ public class Player : MonoBehaviour
             {
                 if (isFirstTouch && isFirstTouchNorth)
                 {
-                    Vector3 southDeltaVal = GetInputNearPoint(new Vector3(GetSouthPoint().x, GetSouthPoint().y, GetSouthPoint().z));
+                    Vector3 southDeltaVal = GetInputNearPoint(GetSouthPoint());
                     Vector3 northDeltaVal = GetInputNearPoint(GetNorthPoint());
 
                     if ((southDeltaVal.x > 15f && northDeltaVal.x < -15f) || (southDeltaVal.x < -15f && northDeltaVal.x > 15f))
@@ -319,7 +319,7 @@ public class Player : MonoBehaviour
                 if (isFirstTouch && isFirstTouchNorth)
                 {
 
-                    Vector3 southDeltaVal = GetInputNearPoint(new Vector3(GetSouthPoint().x, GetSouthPoint().y, GetSouthPoint().z));
+                    Vector3 southDeltaVal = GetInputNearPoint(GetSouthPoint());
 
                     if (southDeltaVal.x > 15f || southDeltaVal.x < -15f)
                     {
