@@ -533,7 +533,7 @@ public class Player : MonoBehaviour
 				return delta;
 		}
 
-		Vector3 GetNothInput ()
+		Vector3 GetNorthInput ()
 		{
 				Vector3 vec3 = new Vector3 (0, 0, 0);
 				for (int i = 0; i < Input.touches.Length; i++) {
