@@ -383,7 +383,7 @@ public class Player : MonoBehaviour
                     wastedTimer = 0;
                     if (transform.eulerAngles.z > 170 && transform.eulerAngles.z < 190)
                     {
-                        transform.eulerAngles = new Vector3(0, 0, 0);
+                        transform.eulerAngles = Vector3.zero;
                         transform.position = new Vector3(transform.position.x, 3, transform.position.z);
                         rigidbody.velocity = Vector3.zero;
                         SoundPlayer.PlaySound("padenie");
@@ -535,7 +535,7 @@ public class Player : MonoBehaviour
 
 		Vector3 GetNorthInput ()
 		{
-				Vector3 vec3 = new Vector3 (0, 0, 0);
+				Vector3 vec3 = Vector3.zero;
 				for (int i = 0; i < Input.touches.Length; i++) {
 						if (Input.touches [i].phase == TouchPhase.Moved || Input.touches [i].phase == TouchPhase.Stationary) {
 								if (Vector2.Distance (Input.touches [i].position, GetNorthPoint ()) < touchRadius) {
@@ -549,7 +549,7 @@ public class Player : MonoBehaviour
 
 		Vector3 GetSouthInput ()
 		{
-				Vector3 vec3 = new Vector3 (0, 0, 0);
+				Vector3 vec3 = Vector3.zero;
 				for (int i = 0; i < Input.touches.Length; i++) {
 						if (Input.touches [i].phase == TouchPhase.Moved || Input.touches [i].phase == TouchPhase.Stationary) {
 								if (Vector2.Distance (Input.touches [i].position, GetSouthPoint ()) < touchRadius) {

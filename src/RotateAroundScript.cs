@@ -6,7 +6,7 @@ using UnityEngine;
 public class RotateAroundScript : MonoBehaviour {
     public Transform RotatePoint;
     public float Speed = 1;
-    public Vector3 RotateVector = new Vector3(0, 1, 0);
+    public Vector3 RotateVector = Vector3.up;
 	// Use this for initialization
 	void Start () {
 	
