@@ -168,7 +168,7 @@ public class Player : MonoBehaviour
             int newLinesStart = 0;
             for (int i = 0; i < this.message.Length; i++)
             {
-                if (this.message.ToCharArray()[i].ToString() == "\n")
+                if (this.message[i] == '\n')
                 {
                     newLinesCount++;
                     if (newLinesStart == 0)

@@ -114,8 +114,8 @@ public class SplineMove : MonoBehaviour {
     void changeBezier()
     {
         Vector3 targetDeltaDist = targetPos - transform.position;
-        Vector3 middle = Vector3.MoveTowards(transform.position, targetPos, (targetDeltaDist).magnitude / 2);
-        center = middle + Vector3.up * (targetDeltaDist).magnitude / 2;
+        Vector3 middle = Vector3.MoveTowards(transform.position, targetPos, targetDeltaDist.magnitude / 2);
+        center = middle + Vector3.up * targetDeltaDist.magnitude / 2;
 
         curve = new Bezier3(startPos, center, targetPos);
     }
